@@ -1,0 +1,175 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+public class MenuManager : MonoBehaviour {
+
+	public static MenuManager instance;
+
+	public GameObject mainMenu;
+	public GameObject themeSelection;
+	public GameObject confirmationPanel;
+
+	public tk2dUIToggleButton soundButton;
+
+	int panelNo;
+
+	void Awake () {
+		// Caching in Awake gives the interstitial shown in Start a chance to be ready.
+		ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
+	}
+
+	// Use this for initialization
+	void Start () {
+		ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
+		instance = this;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		// On the first run the balance is seeded with 250000 coins.
+		if(!PlayerPrefs.HasKey("GameMoneyForSlot"))
+		{
+			PlayerPrefs.SetInt("GameMoneyForSlot",250000);
+		}
+
+		if(PlayerPrefs.HasKey("CurrentPanel"))
+		{
+			panelNo = PlayerPrefs.GetInt ("CurrentPanel");
+		}
+
+		// CurrentPanel 1 jumps straight to theme selection. It is reset to 0 first, so the jump
+		// happens only on this start.
+		if(panelNo==1){
+			PlayerPrefs.SetInt ("CurrentPanel", 0);
+			OnPlay();
+		}
+		SetSoundButton ();
+		SoundManager.instance.PlayMainSceneSound ();
+	}
+
+	const string LeaderboardID = "com.slot.credit";
+	
+	/// <summary>
+	/// Sound is on unless SLOT_GAME_SOUND is stored with a value other than 1.
+	/// </summary>
+	void SetSoundButton()
+	{
+		if(PlayerPrefs.HasKey("SLOT_GAME_SOUND")){
+			if(PlayerPrefs.GetInt("SLOT_GAME_SOUND") == 1){
+				soundButton.IsOn = true;
+			}else{
+				soundButton.IsOn = false;
+			}
+		}else{
+			soundButton.IsOn = true;
+		}
+	}
+
+	public void OnPlay()
+	{
+		SoundManager.instance.PlayButtonClickSound ();
+		mainMenu.SetActive (false);
+		themeSelection.SetActive (true);
+		SoundManager.instance.PlayThemeSelectionSceneSound ();
+	}
+
+	public void OnBack()
+	{
+		SoundManager.instance.PlayButtonClickSound ();
+		mainMenu.SetActive (true);
+		themeSelection.SetActive (false);
+		SoundManager.instance.PlayMainSceneSound ();
+		ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
+	}
+
+	void OnSound()
+	{
+		SoundManager.instance.PlayButtonClickSound ();
+		SoundManager.instance.SetSound (soundButton.IsOn);
+	}
+	public void OnInApp()
+	{
+		InAppManager.Instance.gameObject.SetActive (true);
+	}
+	
+	public void ShowConfirmationWindow()
+	{
+		confirmationPanel.SetActive (true);
+	}
+	
+	public void HideConfirmationWindow()
+	{
+		confirmationPanel.SetActive (false);
+	}
+	
+	public void OnOkButtonClick()
+	{
+		Application.Quit ();
+	}
+
+	/// <summary>
+	/// On iPhone authentication runs first, but it completes asynchronously and ShowLeaderboard is
+	/// called without waiting for it.
+	/// </summary>
+	public void LeaderBoard ()
+	{
+		Debug.Log("leaderbord");
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			authenticationUser ();
+		}
+		ShowLeaderboard();
+	}
+	void authenticationUser( )
+	{
+		
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			Social.localUser.Authenticate((bool success) => {
+				if (success) {
+					Debug.Log ("Authentication successful");
+					string userInfo = "Username: " + Social.localUser.userName + 
+						"\nUser ID: " + Social.localUser.id + 
+							"\nIsUnderage: " + Social.localUser.underage;
+					Debug.Log (userInfo);
+					Loadleaderboard();
+
+				}
+				else
+					Debug.Log ("Authentication failed");
+			});
+		}
+	}
+
+	static void Loadleaderboard()
+	{
+
+		// Load scores 
+
+				Social.LoadScores(LeaderboardID, (IScore[] success) => {
+					ProcessLoadedScores (success);
+					
+				});
+
+	}
+
+	static void ProcessLoadedScores(IScore[] scores) {
+
+
+
+		Debug.Log ("load scores");
+		  	
+	}
+	void ShowLeaderboard()
+
+	{
+	// This id must match LeaderboardID.
+	Social.CreateLeaderboard ().id = "com.slot.credit";
+	// show leaderboard UI
+	Social.ShowLeaderboardUI();
+	}
+	void ShowAchievements()
+	{
+	Social.ShowAchievementsUI();
+
+	// show Achievement UI
+		
+	}
+}
