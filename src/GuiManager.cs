@@ -64,7 +64,7 @@ public class GuiManager : MonoBehaviour {
 
 	public void OnTakeWin(){
 		SoundManager.instance.PlayButtonClickSound ();
-		doubleUpPanel.SetActive (false);
+		doubleUpPanel.GetComponent<CardManager> ().HideDoubleUpPanel ();
 	}
 
 	public void OnBack(){

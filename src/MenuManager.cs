@@ -79,6 +79,35 @@ public class MenuManager : MonoBehaviour {
 		ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
 	}
 
+	public void OnTheme1(){
+		SelectTheme (1);
+	}
+
+	public void OnTheme2(){
+		SelectTheme (2);
+	}
+
+	public void OnTheme3(){
+		SelectTheme (3);
+	}
+
+	public void OnTheme4(){
+		SelectTheme (4);
+	}
+
+	/// <summary>
+	/// Theme n is unlocked once UnlockedThemesForSlot reaches n-1. A locked theme shows its price.
+	/// </summary>
+	void SelectTheme(int theme){
+		SoundManager.instance.PlayButtonClickSound ();
+		if(PlayerPrefs.GetInt(CONSTANT.UNLOCKE_THEME_STRING) < theme-1){
+			MessagePopupScript.Instance.DisplayPopupWithMessage ("Reach "+CONSTANT.THEME_PRICES[theme-2]+" coins to unlock this theme");
+			return;
+		}
+		GLOBAL.selectedTheme = theme;
+		Loader.instance.LoadLevel ("GameScene");
+	}
+
 	void OnSound()
 	{
 		SoundManager.instance.PlayButtonClickSound ();

@@ -233,7 +233,7 @@ public class SlotMachine : MonoBehaviour
     {
         // Three or more bonus symbols start the theme's bonus game after the popup time. Line
         // scoring is skipped until PrformSpinOverActions is called again.
-        if (GetTotalPowerObjectFromSlot((int)CONSTANT.OBJECT_TYPE.BONUS_ROUND) >= 3)
+        if (GetTotalPowerObjectFromSlot((int)CONSTANT.OBJECT_TYPE.BONUS) >= 3)
         {
             if (sameObjects.Count >= 3)
             {
@@ -256,7 +256,7 @@ public class SlotMachine : MonoBehaviour
         isBonusActive = false;
 
         // Three or more free-spin symbols award 5 extra free spins, and these stack.
-        if (GetTotalPowerObjectFromSlot((int)CONSTANT.OBJECT_TYPE.FREE_SPIN) >= 3)
+        if (GetTotalPowerObjectFromSlot((int)CONSTANT.OBJECT_TYPE.SCATTER) >= 3)
         {
             if (sameObjects.Count >= 3)
             {

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Does the engine's part for the player: starts at MainMenu, carries out one command at a time
+/// and tells what the screen shows. The tests drive the game through it too.
+/// </summary>
+public static class Host
+{
+    public static void Start()
+    {
+        Engine.Reset();
+        Scenes.Register();
+        Application.LoadLevel("MainMenu");
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// "Script Method" sends the message to the active object carrying that script, "tap object"
+    /// clicks on that object, "esc" presses Escape; each then runs a frame. "wait seconds" runs
+    /// that much game time. Returns false for a command that is not understood.
+    /// </summary>
+    public static bool Run(string command)
+    {
+        string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        float seconds;
+        if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        {
+            Engine.Run(seconds);
+            return true;
+        }
+        if (words.Length == 1 && words[0] == "esc")
+            Engine.PressKey(KeyCode.Escape);
+        else
+        {
+            GameObject target = words.Length != 2 ? null : Engine.liveObjects.LastOrDefault(o => o.activeInHierarchy
+                && (words[0] == "tap" ? o.name == words[1] : o.GetComponent(words[0]) != null));
+            if (target == null) return false;
+            if (words[0] == "tap")
+                Engine.Click(target.transform.position);
+            else
+                target.SendMessage(words[1]);
+        }
+        Engine.Frame();
+        return true;
+    }
+
+    public static string Screen()
+    {
+        List<GameObject> shown = Engine.liveObjects.Where(o => o.activeInHierarchy).ToList();
+        List<string> lines = new List<string> { "scene: " + Engine.loadedLevelName };
+        lines.Add("text: " + string.Join(" | ", shown.Select(o => o.GetComponent<tk2dTextMesh>())
+            .Where(t => t != null && t.text != "").Select(t => t.name + ": " + t.text.Replace("\n", " / "))));
+        if (Application.loadedLevel == 1 && SlotMachine.instance)
+        {
+            string[] rows = { "bottom", "middle", "top" };
+            for (int row = 2; row >= 0; row--)
+                lines.Add(rows[row] + ": " + string.Join(" ", SlotMachine.instance.allReel.Select(r =>
+                    ((CONSTANT.OBJECT_TYPE)r.GetComponent<Reel>().objectList[row].GetComponent<ReelObject>().objectType).ToString())));
+            if (LineManager.instance)
+                lines.Add("lines shown: " + string.Join(" ", LineManager.instance.Lines.Where(l => l.activeInHierarchy).Select(l => l.name.Substring(4))));
+            if (ProgressBar.instance) lines.Add("progress: " + ProgressBar.instance.ProgressBg.transform.localScale.x.ToString("0.###", CultureInfo.InvariantCulture));
+            lines.Add("buttons: " + string.Join(" ", shown.Where(o => o.name.EndsWith("Btn") && (o.collider == null || o.collider.enabled)).Select(o => o.name)));
+        }
+        lines.Add("open: " + string.Join(" ", shown.Where(o => o.name.Contains("Panel") || o.name.Contains("Popup") || o.name.Contains("Page")).Select(o => o.name)));
+        if (SoundManager.instance)
+            lines.Add("music: " + SoundManager.instance.musicSource.clip?.name + (SoundManager.instance.musicSource.mute ? " (sound off)" : ""));
+        return string.Join(Environment.NewLine, lines);
+    }
+}
