@@ -18,19 +18,27 @@ public static class Host
         Engine.Frame();
     }
 
+    /// <summary>The game scene's buttons that the game hides or turns off, by the messages they send.</summary>
+    static readonly Dictionary<string, string> buttons = new Dictionary<string, string> {
+        { "SlotMachine SpinSlotMachine", "SpinBtn" }, { "SlotMachine StopSlotMachine", "StopBtn" },
+        { "SlotMachine OnInstruction", "InfoBtn" }, { "MenuController OnAutoSpin", "AutoSpinBtn" },
+        { "MenuController onAutoSpin", "AutoSpinPanel" }, { "MenuController OnLine", "LineBtn" },
+        { "MenuController OnBet", "BetBtn" }, { "GuiManager OnShowDoubleUpGamePlay", "DoubleUpBtn" },
+        { "GuiManager OnTakeWin", "DoubleUpPanel" } };
+
     /// <summary>
     /// "Script Method" sends the message to the active object carrying that script, "tap object"
     /// clicks on that object, "esc" presses Escape; each then runs a frame. "wait seconds" runs
-    /// that much game time. Returns false for a command that is not understood.
+    /// that much game time. Returns why a command was not carried out, or null.
     /// </summary>
-    public static bool Run(string command)
+    public static string Run(string command)
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float seconds;
         if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             Engine.Run(seconds);
-            return true;
+            return null;
         }
         if (words.Length == 1 && words[0] == "esc")
             Engine.PressKey(KeyCode.Escape);
@@ -38,14 +46,37 @@ public static class Host
         {
             GameObject target = words.Length != 2 ? null : Engine.liveObjects.LastOrDefault(o => o.activeInHierarchy
                 && (words[0] == "tap" ? o.name == words[1] : o.GetComponent(words[0]) != null));
-            if (target == null) return false;
+            if (target == null) return "not understood: " + command;
+            string button = Blocking(command);
+            if (button != null) return "cannot be clicked now (" + button + "): " + command;
             if (words[0] == "tap")
                 Engine.Click(target.transform.position);
             else
                 target.SendMessage(words[1]);
         }
         Engine.Frame();
-        return true;
+        return null;
+    }
+
+    /// <summary>A click cannot reach a button that the game hides or whose collider it turns
+    /// off, nor the double-up panel while its top collider covers it.</summary>
+    static string Blocking(string command)
+    {
+        foreach (KeyValuePair<string, string> button in buttons)
+        {
+            GameObject o = Find(button.Value);
+            if (command.StartsWith(button.Key) && o != null && (!o.activeInHierarchy || (o.collider != null && !o.collider.enabled)))
+                return button.Value;
+        }
+        GameObject cover = Find("DoubleUpTopCollider");
+        if ((command.StartsWith("CardManager ") || command == "GuiManager OnTakeWin") && cover != null && cover.activeInHierarchy)
+            return cover.name;
+        return null;
+    }
+
+    static GameObject Find(string name)
+    {
+        return Engine.liveObjects.LastOrDefault(o => o.name == name);
     }
 
     public static string Screen()

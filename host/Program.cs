@@ -15,7 +15,8 @@ public static class Program
         while (!Engine.quitRequested && (command = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + command);
-            if (!Host.Run(command)) Console.WriteLine("not understood: " + command);
+            string refused = Host.Run(command);
+            if (refused != null) Console.WriteLine(refused);
             Console.WriteLine(Host.Screen());
         }
     }

@@ -122,7 +122,8 @@ public static class Scenes
         guiManager.lineButton = lineButton;
         guiManager.winPopUp = Make("WinPopup", gui, false);
         Text("txtMessage", guiManager.winPopUp);
-        guiManager.doubleUpButton = Make("DoubleUpBtn", gamePanel, false);
+        guiManager.doubleUpButton = Clickable("DoubleUpBtn", gamePanel, 9, -10, "double_up_button");
+        guiManager.doubleUpButton.SetActive(false);
 
         GameObject menu = Make("MenuController", gamePanel);
         MenuController menuController = menu.AddComponent<MenuController>();
@@ -130,7 +131,8 @@ public static class Scenes
         menuController.betText = Text("Bet", menu);
         menuController.totalBetText = Text("TotalBet", menu);
         menuController.AutoSpinMenu = Make("AutoSpinPanel", menu, false);
-        menuController.StopBtn = Make("StopBtn", menu, false);
+        menuController.StopBtn = Clickable("StopBtn", menu, 6, -13, "stop_button");
+        menuController.StopBtn.SetActive(false);
         menuController.menuButtons = new List<GameObject> {
             Clickable("LineBtn", menu, -6, -10, "line_button"), Clickable("BetBtn", menu, -3, -10, "bet_button"),
             Clickable("AutoSpinBtn", menu, 0, -10, "autospin_button"), Clickable("InfoBtn", menu, 3, -10, "info_button") };

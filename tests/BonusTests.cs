@@ -91,7 +91,7 @@ namespace Tests
             Game.Start();
             Game.Play(1);
             Game.Spin(Game.MiddleWin);
-            Game.Run("wait 4", "GuiManager OnShowDoubleUpGamePlay");
+            Game.Run("wait 4", "GuiManager OnShowDoubleUpGamePlay", "wait 1");
             Assert.Equal(249000, GLOBAL.totalCredit);
             Assert.Equal("3000", Text("DoubleUpWin"));
         }
@@ -101,9 +101,9 @@ namespace Tests
         {
             StartDoubleUp();
             Random.InitState(12);
-            Game.Run("CardManager OnRedButtonClicked", "wait 1");
+            Game.Run("CardManager OnRedButtonClicked", "wait 1.5");
             Assert.Equal("6000", Text("DoubleUpWin"));
-            Game.Run("CardManager OnRed1ButtonClicked", "wait 1");
+            Game.Run("CardManager OnRed1ButtonClicked", "wait 1.5");
             Assert.Equal("24000", Text("DoubleUpWin"));
             Game.Run("GuiManager OnTakeWin", "wait 4");
             Assert.DoesNotContain("DoubleUpPanel", Host.Screen());

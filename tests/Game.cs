@@ -25,7 +25,7 @@ namespace Tests
 
         public static void Run(params string[] commands)
         {
-            foreach (string command in commands) Assert.True(Host.Run(command), command);
+            foreach (string command in commands) Assert.Null(Host.Run(command));
         }
 
         /// <summary>From the main menu into the game scene of that theme.</summary>

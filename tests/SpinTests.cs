@@ -39,6 +39,21 @@ namespace Tests
         }
 
         [Fact]
+        public void WildMatchesFromTheLeftButALineStartingOnItPaysNothing()
+        {
+            Game.Start();
+            Game.Play(1);
+            Game.Spin(Game.NoWin[0], new[] { 2, 9, 2, 5, 2 }, Game.NoWin[2]);
+            Assert.Equal(500f, GLOBAL.CurrentWin);
+            Assert.DoesNotContain("WinPopup", Host.Screen());
+            Game.Run("wait 4");
+            Game.Spin(Game.NoWin[0], new[] { 9, 9, 9, 9, 9 }, Game.NoWin[2]);
+            // Line 10 (top 0, then three wilds) pays 4 × symbol 0; line 1, all wilds, pays nothing.
+            Assert.Equal(1500f, GLOBAL.CurrentWin);
+            Assert.Contains("lines shown: 1 10", Host.Screen());
+        }
+
+        [Fact]
         public void NotEnoughCreditOpensShopAndEscapeClosesOnlyIt()
         {
             Game.Start();
@@ -62,7 +77,7 @@ namespace Tests
             Game.Run("MenuController onAutoSpin5", "wait 60");
             Assert.Equal(0.02f, Progress(), 4);
             Assert.Contains("SpinBtn", Host.Screen());
-            Game.Run("MenuController onAutoSpin10", "wait 1", "SlotMachine StopSlotMachine", "wait 20");
+            Game.Run("MenuController OnAutoSpin", "MenuController onAutoSpin10", "wait 1", "SlotMachine StopSlotMachine", "wait 20");
             Assert.Equal(0.024f, Progress(), 4);
             Assert.Equal(0, GLOBAL.autoSpin);
             Assert.Contains("SpinBtn", Host.Screen());

@@ -8,10 +8,11 @@ namespace Tests
         [Fact]
         public void FirstStartShowsMainMenuAndSeedsCoins()
         {
-            Game.Start();
+            Assert.Contains("Chartboost showInterstitial", Game.Log(() => Game.Start()));
             Assert.Equal("MainMenu", Engine.loadedLevelName);
             Assert.Equal(250000, PlayerPrefs.GetInt(CONSTANT.GAME_MONEY_STRING));
             Assert.Contains("open: MainMenuPanel", Host.Screen());
+            Assert.Equal("mainSceneSound", SoundManager.instance.musicSource.clip.name);
         }
 
         [Fact]
