@@ -18,7 +18,6 @@ namespace UnityEngine
         static readonly List<GameObject> pendingDestroy = new List<GameObject>();
         internal static double time;
         internal static int frameCount, loadedLevel = -1;
-        static int serial;
         static bool building;
         static string pendingLoad;
         static AsyncOperation pendingOperation;
@@ -110,7 +109,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject o)
         {
-            o.serial = serial++;
             objects.Add(o);
         }
 

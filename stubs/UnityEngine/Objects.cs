@@ -40,7 +40,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad, lifecycleActive, pendingDestroy;
-        internal int serial;
         bool isActive = true;
 
         public GameObject(string name)
