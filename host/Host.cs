@@ -26,6 +26,9 @@ public static class Host
         { "MenuController OnBet", "BetBtn" }, { "GuiManager OnShowDoubleUpGamePlay", "DoubleUpBtn" },
         { "GuiManager OnTakeWin", "DoubleUpPanel" } };
 
+    /// <summary>The panels that cover the slot machine's buttons while they are open.</summary>
+    static readonly string[] overlays = { "InAppPanel", "InstructionPanel", "DoubleUpPanel", "OddOrEvenPanel", "PickCardPanel", "EggPanel" };
+
     /// <summary>
     /// "Script Method" sends the message to the active object carrying that script, "tap object"
     /// clicks on that object, "esc" presses Escape; each then runs a frame. "wait seconds" runs
@@ -60,18 +63,21 @@ public static class Host
     }
 
     /// <summary>A click cannot reach a button that the game hides or whose collider it turns
-    /// off, nor the double-up panel while its top collider covers it.</summary>
+    /// off, nor one that an open panel covers, nor the double-up panel while its top collider
+    /// covers it.</summary>
     static string Blocking(string command)
     {
         foreach (KeyValuePair<string, string> button in buttons)
         {
             GameObject o = Find(button.Value);
-            if (command.StartsWith(button.Key) && o != null && (!o.activeInHierarchy || (o.collider != null && !o.collider.enabled)))
-                return button.Value;
+            if (!command.StartsWith(button.Key) || o == null) continue;
+            if (!o.activeInHierarchy || (o.collider != null && !o.collider.enabled)) return button.Value;
+            GameObject cover = overlays.Where(name => name != o.name).Select(Find).FirstOrDefault(panel => panel != null && panel.activeInHierarchy);
+            if (cover != null) return cover.name;
         }
-        GameObject cover = Find("DoubleUpTopCollider");
-        if ((command.StartsWith("CardManager ") || command == "GuiManager OnTakeWin") && cover != null && cover.activeInHierarchy)
-            return cover.name;
+        GameObject top = Find("DoubleUpTopCollider");
+        if ((command.StartsWith("CardManager ") || command == "GuiManager OnTakeWin") && top != null && top.activeInHierarchy)
+            return top.name;
         return null;
     }
 
@@ -94,6 +100,8 @@ public static class Host
                     ((CONSTANT.OBJECT_TYPE)r.GetComponent<Reel>().objectList[row].GetComponent<ReelObject>().objectType).ToString())));
             if (LineManager.instance)
                 lines.Add("lines shown: " + string.Join(" ", LineManager.instance.Lines.Where(l => l.activeInHierarchy).Select(l => l.name.Substring(4))));
+            if (GuiManager.instance && GuiManager.instance.highScoreListAnchor.childCount > 0)
+                lines.Add("line list: " + GuiManager.instance.highScoreListAnchor.childCount + " buttons");
             if (ProgressBar.instance) lines.Add("progress: " + ProgressBar.instance.ProgressBg.transform.localScale.x.ToString("0.###", CultureInfo.InvariantCulture));
             lines.Add("buttons: " + string.Join(" ", shown.Where(o => o.name.EndsWith("Btn") && (o.collider == null || o.collider.enabled)).Select(o => o.name)));
         }
