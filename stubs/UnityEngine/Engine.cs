@@ -49,7 +49,6 @@ namespace UnityEngine
             pendingOperation = new AsyncOperation();
             return pendingOperation;
         }
-        internal static void LoadLevel(int index) { LoadLevel(scenes.First(s => s.Value.Key == index).Key); }
         internal static void Quit() { quitRequested = true; }
 
         public static void PressKey(KeyCode key) { Input.keys.Add(key); }
@@ -194,7 +193,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int loadedLevel { get { return Engine.loadedLevel; } }
         public static void LoadLevel(string name) { Engine.LoadLevel(name); }
-        public static void LoadLevel(int index) { Engine.LoadLevel(index); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevel(name); }
         public static void Quit() { Engine.Quit(); }
     }
