@@ -69,8 +69,9 @@ public static class Host
     {
         foreach (KeyValuePair<string, string> button in buttons)
         {
+            if (!command.StartsWith(button.Key)) continue;
             GameObject o = Find(button.Value);
-            if (!command.StartsWith(button.Key) || o == null) continue;
+            if (o == null) continue;
             if (!o.activeInHierarchy || (o.collider != null && !o.collider.enabled)) return button.Value;
             GameObject cover = overlays.Where(name => name != o.name).Select(Find).FirstOrDefault(panel => panel != null && panel.activeInHierarchy);
             if (cover != null) return cover.name;
