@@ -24,7 +24,8 @@ public static class Host
         { "SlotMachine OnInstruction", "InfoBtn" }, { "MenuController OnAutoSpin", "AutoSpinBtn" },
         { "MenuController onAutoSpin", "AutoSpinPanel" }, { "MenuController OnLine", "LineBtn" },
         { "MenuController OnBet", "BetBtn" }, { "GuiManager OnShowDoubleUpGamePlay", "DoubleUpBtn" },
-        { "GuiManager OnTakeWin", "DoubleUpPanel" } };
+        { "GuiManager OnTakeWin", "DoubleUpPanel" }, { "InstructionManager OnNext", "NextBtn" },
+        { "InstructionManager OnPrevoius", "PreviousBtn" } };
 
     /// <summary>The panels that cover the slot machine's buttons while they are open.</summary>
     static readonly string[] overlays = { "InAppPanel", "InstructionPanel", "DoubleUpPanel", "OddOrEvenPanel", "PickCardPanel", "EggPanel" };
@@ -32,7 +33,8 @@ public static class Host
     /// <summary>
     /// "Script Method" sends the message to the active object carrying that script, "tap object"
     /// clicks on that object, "esc" presses Escape; each then runs a frame. "wait seconds" runs
-    /// that much game time. Returns why a command was not carried out, or null.
+    /// that much game time. Returns why a command was not carried out, or the errors that the
+    /// game's scripts threw while it ran, or null.
     /// </summary>
     public static string Run(string command)
     {
@@ -42,7 +44,7 @@ public static class Host
         if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             Engine.Run(seconds);
-            return null;
+            return Engine.TakeErrors();
         }
         if (words.Length == 1 && words[0] == "esc")
             Engine.PressKey(KeyCode.Escape);
@@ -59,12 +61,12 @@ public static class Host
                 target.SendMessage(words[1]);
         }
         Engine.Frame();
-        return null;
+        return Engine.TakeErrors();
     }
 
     /// <summary>A click cannot reach a button that the game hides or whose collider it turns
-    /// off, nor one that an open panel covers, nor the double-up panel while its top collider
-    /// covers it.</summary>
+    /// off, nor one that an open panel other than its own covers, nor the double-up panel while
+    /// its top collider covers it.</summary>
     static string Blocking(string command)
     {
         foreach (KeyValuePair<string, string> button in buttons)
@@ -73,13 +75,20 @@ public static class Host
             GameObject o = Find(button.Value);
             if (o == null) continue;
             if (!o.activeInHierarchy || (o.collider != null && !o.collider.enabled)) return button.Value;
-            GameObject cover = overlays.Where(name => name != o.name).Select(Find).FirstOrDefault(panel => panel != null && panel.activeInHierarchy);
+            GameObject cover = overlays.Select(Find).FirstOrDefault(panel => panel != null && panel.activeInHierarchy && !Within(o, panel));
             if (cover != null) return cover.name;
         }
         GameObject top = Find("DoubleUpTopCollider");
         if ((command.StartsWith("CardManager ") || command == "GuiManager OnTakeWin") && top != null && top.activeInHierarchy)
             return top.name;
         return null;
+    }
+
+    static bool Within(GameObject o, GameObject panel)
+    {
+        for (Transform t = o.transform; !ReferenceEquals(t, null); t = t.parent)
+            if (t.gameObject == panel) return true;
+        return false;
     }
 
     static GameObject Find(string name)

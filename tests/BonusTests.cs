@@ -133,10 +133,11 @@ namespace Tests
                 Game.Run("SlotMachine OnInstruction");
                 Assert.Contains("open: GamePanel InstructionPanel InstructionPage1", Host.Screen());
                 Assert.Equal("instruction_bg", Game.Find("InstructionBG").GetComponent<tk2dSpriteFromTexture>().texture.name);
+                Assert.Equal("cannot be clicked now (PreviousBtn): InstructionManager OnPrevoius", Host.Run("InstructionManager OnPrevoius"));
                 Game.Run("InstructionManager OnNext", "InstructionManager OnNext");
                 Assert.Contains("InstructionPage3", Host.Screen());
                 Assert.Equal("ways_to_win_lable", Game.Find("Label").GetComponent<SpriteRenderer>().sprite.name);
-                Assert.False(Game.Find("NextBtn").activeSelf);
+                Assert.Equal("cannot be clicked now (NextBtn): InstructionManager OnNext", Host.Run("InstructionManager OnNext"));
                 Game.Run("InstructionManager OnPrevoius", "esc");
                 Assert.Contains("InstructionPage1", Host.Screen());
                 Assert.Equal("instruction", Game.Find("Label").GetComponent<SpriteRenderer>().sprite.name);

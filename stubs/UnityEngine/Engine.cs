@@ -21,6 +21,7 @@ namespace UnityEngine
         static bool building;
         static string pendingLoad;
         static AsyncOperation pendingOperation;
+        static readonly List<string> errors = new List<string>();
 
         /// <summary>Set by Application.Quit; the host ends the program when it sees it.</summary>
         public static bool quitRequested { get; private set; }
@@ -31,7 +32,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject o in objects.ToList()) MarkDestroyed(o);
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear(); pendingDestroy.Clear();
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear(); pendingDestroy.Clear(); errors.Clear();
             time = 0; frameCount = 0; loadedLevel = -1; loadedLevelName = null;
             pendingLoad = null; quitRequested = false;
             Input.Clear();
@@ -148,17 +149,40 @@ namespace UnityEngine
             return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
+        /// <summary>The error lines logged since the last call, or null. As on the engine, a
+        /// script's exception is logged and the frame goes on; a coroutine that threw ends.</summary>
+        public static string TakeErrors()
+        {
+            string text = errors.Count == 0 ? null : string.Join(Environment.NewLine, errors);
+            errors.Clear();
+            return text;
+        }
+
+        static void LogError(Exception e, MonoBehaviour b, string method)
+        {
+            errors.Add("error: " + e.GetType().Name + ": " + e.Message + " (" + b.GetType().Name + "." + method + ")");
+        }
+
         internal static bool Call(MonoBehaviour b, string name)
         {
             MethodInfo m = Method(b.GetType(), name);
             if (m == null) return false;
-            m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
+            try { m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null); }
+            catch (Exception e) { LogError(e, b, name); }
             return true;
         }
 
         internal static void Step(Coroutine c)
         {
-            if (!c.routine.MoveNext() || c.stopped) { c.stopped = true; return; }
+            bool more;
+            try { more = c.routine.MoveNext(); }
+            catch (Exception e)
+            {
+                string name = c.routine.GetType().Name;
+                LogError(e, c.owner, c.methodName ?? name.Substring(1, Math.Max(name.IndexOf('>') - 1, 0)));
+                more = false;
+            }
+            if (!more || c.stopped) { c.stopped = true; return; }
             object current = c.routine.Current;
             c.yieldFrame = frameCount;
             c.wakeTime = current is WaitForSeconds w ? time + w.seconds : 0;
