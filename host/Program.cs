@@ -15,8 +15,8 @@ public static class Program
         while (!Engine.quitRequested && (command = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + command);
-            string refused = Host.Run(command);
-            if (refused != null) Console.WriteLine(refused);
+            string said = Host.Run(command);
+            if (said != null) Console.WriteLine(said);
             Console.WriteLine(Host.Screen());
         }
     }

@@ -178,8 +178,8 @@ namespace UnityEngine
             try { more = c.routine.MoveNext(); }
             catch (Exception e)
             {
-                string name = c.routine.GetType().Name;
-                LogError(e, c.owner, c.methodName ?? name.Substring(1, Math.Max(name.IndexOf('>') - 1, 0)));
+                string iterator = c.routine.GetType().Name; // "<Method>d__N"
+                LogError(e, c.owner, iterator.Substring(1, iterator.IndexOf('>') - 1));
                 more = false;
             }
             if (!more || c.stopped) { c.stopped = true; return; }
