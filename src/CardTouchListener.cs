@@ -99,9 +99,10 @@ public class CardTouchListener : MonoBehaviour {
 		GLOBAL.totalCredit +=bonusMoney;
 		SlotMachine.instance.txttotalCredits.text = ""+GLOBAL.totalCredit ;
 		GuiManager.instance.StoreGameMoney ();
-		// The panel is reused, so the picked card is turned face down again.
+		// The panel is reused, so the picked card is turned face down again at its full size.
 		if(selectedCard != null){
 			selectedCard.GetComponent<SpriteRenderer>().sprite = CardSprite;
+			selectedCard.transform.localScale = new Vector3(1f,1f,1f);
 		}
 		this.gameObject.SetActive (false);
 		GuiManager.instance.DisplayTotalWinPopup (bonusMoney);

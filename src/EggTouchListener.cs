@@ -95,7 +95,7 @@ public class EggTouchListener : MonoBehaviour {
 	void GenerateAllEggNo(){
 		List<int> listTemp = new List<int>();
 		for (int i = 0; i < 4 ; i++) {
-			int index = UnityEngine.Random.Range(0,allEggs.Length-1);
+			int index = UnityEngine.Random.Range(0,allEggs.Length);
 			if(listTemp.Contains(index)){
 				i--;
 				continue;

@@ -134,15 +134,16 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// On iPhone authentication runs first, but it completes asynchronously and ShowLeaderboard is
-	/// called without waiting for it.
+	/// On iPhone a player who is not signed in is authenticated first. Authentication completes
+	/// asynchronously, so the leaderboard is shown from its callback.
 	/// </summary>
 	public void LeaderBoard ()
 	{
 		Debug.Log("leaderbord");
-		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		if (Application.platform == RuntimePlatform.IPhonePlayer && !Social.localUser.authenticated)
 		{
 			authenticationUser ();
+			return;
 		}
 		ShowLeaderboard();
 	}
@@ -159,6 +160,7 @@ public class MenuManager : MonoBehaviour {
 							"\nIsUnderage: " + Social.localUser.underage;
 					Debug.Log (userInfo);
 					Loadleaderboard();
+					ShowLeaderboard();
 
 				}
 				else

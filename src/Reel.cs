@@ -124,8 +124,8 @@ public class Reel : MonoBehaviour
                 continue;
             }
 
-            // On the middle reels, a random modulo test sometimes forces a wild.
-            if (obj != 9 && obj % Random.Range(2, 6) == currentReelNumber && currentReelNumber != 1 && currentReelNumber != 5)
+            // On the middle reels, a random modulo test sometimes forces a wild, if the reel holds none yet.
+            if (obj != 9 && obj % Random.Range(2, 6) == currentReelNumber && currentReelNumber != 1 && currentReelNumber != 5 && !IsReelContainsPower(9))
             {
                 return 9;
             }

@@ -137,7 +137,7 @@ public class SlotMachine : MonoBehaviour
 
     public void SpinSlotMachine()
     {
-        if (!isEnoughCredit())
+        if (GLOBAL.freeSpin <= 0 && !isEnoughCredit())
         {
             enableSpinBtn();
             print("Not Enough Money");
@@ -604,6 +604,7 @@ public class SlotMachine : MonoBehaviour
                 DisplayPopUp();
             }
             scoreToDisplay = 0;
+            GLOBAL.totalCredit += (long)GLOBAL.CurrentWin;
             StartCoroutine(IncreaseCredit());            
         }
         else
@@ -618,7 +619,7 @@ public class SlotMachine : MonoBehaviour
     {
         yield return new WaitForSeconds(0.05f);
         // The counter rises by one fiftieth of the win every 0.05 s, so it takes about 2.5 s. The
-        // credit is added only once the counter reaches the total.
+        // credit already holds the win; its label shows it once the counter reaches the total.
         txtTotalWin.text = "" + (scoreToDisplay += (GLOBAL.CurrentWin / 50));
         if (scoreToDisplay < GLOBAL.CurrentWin )
         {           
@@ -626,7 +627,6 @@ public class SlotMachine : MonoBehaviour
         }
         else
         {
-            GLOBAL.totalCredit += (long)GLOBAL.CurrentWin;
             txtTotalWin.text = "" + GLOBAL.CurrentWin;
             txttotalCredits.text = "" + GLOBAL.totalCredit;
             if (Application.platform == RuntimePlatform.IPhonePlayer && Social.localUser.authenticated)

@@ -46,11 +46,13 @@ namespace Tests
             Game.Spin(Game.NoWin[0], new[] { 2, 9, 2, 5, 2 }, Game.NoWin[2]);
             Assert.Equal(500f, GLOBAL.CurrentWin);
             Assert.DoesNotContain("WinPopup", Host.Screen());
-            Game.Run("wait 4");
+            // The next spin comes while the 500 is still counting up, and the 500 is kept.
             Game.Spin(Game.NoWin[0], new[] { 9, 9, 9, 9, 9 }, Game.NoWin[2]);
             // Line 10 (top 0, then three wilds) pays 4 × symbol 0; line 1, all wilds, pays nothing.
             Assert.Equal(1500f, GLOBAL.CurrentWin);
             Assert.Contains("lines shown: 1 10", Host.Screen());
+            Game.Run("wait 4");
+            Assert.Equal(250000 - 2000 + 500 + 1500, Credits());
         }
 
         [Fact]
@@ -87,14 +89,16 @@ namespace Tests
         public void ThreeScattersGiveFreeSpinsThatChargeNothing()
         {
             Game.Start();
+            // After the paid spin the balance, 500, is below the bet: free spins still run.
+            PlayerPrefs.SetInt(CONSTANT.GAME_MONEY_STRING, 1500);
             Game.Play(1);
             Game.Spin(new[] { 10, 3, 10, 4, 10 }, Game.NoWin[1], Game.NoWin[2]);
             Assert.Equal(5, GLOBAL.freeSpin);
             Assert.Contains("FreeSpinPopup", Host.Screen());
             long credits = Credits();
             float progress = Progress();
-            while (GLOBAL.freeSpin == 5) Game.Run("wait 0.1");
-            Game.Run("wait 2");
+            Game.Run("wait 7");
+            Assert.Equal(4, GLOBAL.freeSpin);
             Assert.Equal(credits, Credits());
             Assert.Equal(progress, Progress());
         }
