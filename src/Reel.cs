@@ -118,21 +118,21 @@ public class Reel : MonoBehaviour
                 obj = Random.Range(0, (reelObjects.Length - 2));
             }
 
-            // Symbol 9 acts as a wild in SlotMachine matching. It never lands on reels 1 and 5.
-            if (obj == 9 && (currentReelNumber == 1  || currentReelNumber == 5))
+            // The wild matches any symbol in SlotMachine. It never lands on reels 1 and 5.
+            if (obj == (int)CONSTANT.OBJECT_TYPE.WILD && (currentReelNumber == 1  || currentReelNumber == 5))
             {
                 continue;
             }
 
             // On the middle reels, a random modulo test sometimes forces a wild, if the reel holds none yet.
-            if (obj != 9 && obj % Random.Range(2, 6) == currentReelNumber && currentReelNumber != 1 && currentReelNumber != 5 && !IsReelContainsPower(9))
+            if (obj != (int)CONSTANT.OBJECT_TYPE.WILD && obj % Random.Range(2, 6) == currentReelNumber && currentReelNumber != 1 && currentReelNumber != 5 && !IsReelContainsPower((int)CONSTANT.OBJECT_TYPE.WILD))
             {
-                return 9;
+                return (int)CONSTANT.OBJECT_TYPE.WILD;
             }
 
-            // A power symbol (9 or above) is rejected if this reel already shows one, so each reel
-            // holds at most one of each.
-            if ((obj >= 9) && IsReelContainsPower(obj))
+            // A power symbol (the wild or above) is rejected if this reel already shows one, so each
+            // reel holds at most one of each.
+            if ((obj >= (int)CONSTANT.OBJECT_TYPE.WILD) && IsReelContainsPower(obj))
             {
                 continue;
             }

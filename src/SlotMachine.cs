@@ -262,7 +262,7 @@ public class SlotMachine : MonoBehaviour
             {
                 PlayPowerAnimation();
             }
-            GLOBAL.freeSpin += 5;
+            GLOBAL.freeSpin += CONSTANT.TOTAL_FREE_SPIN;
             SoundManager.instance.PlayPopupSound(0);
             StartCoroutine(PlayPopUpAnimation(popups[0]));
         }
@@ -276,13 +276,13 @@ public class SlotMachine : MonoBehaviour
             for (int patternIndex = 0; patternIndex < GLOBAL.selectedLine; patternIndex++)
             {
                 totalMatches = 0;
-                // Only a payline that starts on this row is scanned. Symbols above 9 never start a
-                // line.
-                if (LinePattern.allLinePattern[patternIndex][0] == i && (currrentObjectId <= 9))
+                // Only a payline that starts on this row is scanned. Symbols above the wild never
+                // start a line.
+                if (LinePattern.allLinePattern[patternIndex][0] == i && (currrentObjectId <= (int)CONSTANT.OBJECT_TYPE.WILD))
                 {
                     CheckForObjectInPattern(patternIndex);
                 }
-                // A line pays from 3 matches onwards, counting the wild (9) as a match.
+                // A line pays from 3 matches onwards, counting the wild as a match.
                 if (totalMatches >= 3)
                 {
                     calculateScore();
@@ -375,7 +375,7 @@ public class SlotMachine : MonoBehaviour
     {
         // Only ordinary symbols score. A line that starts on the wild plays its animation but pays
         // nothing.
-        if (currrentObjectId < 9)
+        if (currrentObjectId < (int)CONSTANT.OBJECT_TYPE.WILD)
         {
             // Win is the bet times the symbol's payout for the match count.
             GLOBAL.CurrentWin += GLOBAL.selectedbet * PointManager.getPointsForObjets(totalMatches, (CONSTANT.OBJECT_TYPE)currrentObjectId);
@@ -416,7 +416,7 @@ public class SlotMachine : MonoBehaviour
         {
             // Scanning stops at the first reel that is neither the target nor a wild, so matches
             // count only from the left, with no gaps.
-            if (slotObjects[LinePattern.allLinePattern[patternIndex][j], j] == currrentObjectId || slotObjects[LinePattern.allLinePattern[patternIndex][j], j] == 9)
+            if (slotObjects[LinePattern.allLinePattern[patternIndex][j], j] == currrentObjectId || slotObjects[LinePattern.allLinePattern[patternIndex][j], j] == (int)CONSTANT.OBJECT_TYPE.WILD)
             {
                 totalMatches++;
                 sameObjects.Add(allReel[j].GetComponent<Reel>().objectList[LinePattern.allLinePattern[patternIndex][j]]);
@@ -434,7 +434,7 @@ public class SlotMachine : MonoBehaviour
     {
         foreach (GameObject obj in sameObjects)
         {
-            if (obj.GetComponent<ReelObject>().objectType < 9 )
+            if (obj.GetComponent<ReelObject>().objectType < (int)CONSTANT.OBJECT_TYPE.WILD )
             {               
                 StartCoroutine(PlayObjectAnimation(obj.transform));                
             }
@@ -449,7 +449,7 @@ public class SlotMachine : MonoBehaviour
 
     IEnumerator WaitForStopSlot()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSeconds(CONSTANT.SPIN_SLOT_TIME);
         reelNo = 0;
         reelStopTime = 0.5f;
         StartCoroutine("StopAllReel");
