@@ -24,9 +24,9 @@ public class MenuManager : MonoBehaviour {
 		instance = this;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// On the first run the balance is seeded with 250000 coins.
-		if(!PlayerPrefs.HasKey("GameMoneyForSlot"))
+		if(!PlayerPrefs.HasKey(CONSTANT.GAME_MONEY_STRING))
 		{
-			PlayerPrefs.SetInt("GameMoneyForSlot",250000);
+			PlayerPrefs.SetInt(CONSTANT.GAME_MONEY_STRING,250000);
 		}
 
 		if(PlayerPrefs.HasKey("CurrentPanel"))
@@ -191,8 +191,7 @@ public class MenuManager : MonoBehaviour {
 	void ShowLeaderboard()
 
 	{
-	// This id must match LeaderboardID.
-	Social.CreateLeaderboard ().id = "com.slot.credit";
+	Social.CreateLeaderboard ().id = LeaderboardID;
 	// show leaderboard UI
 	Social.ShowLeaderboardUI();
 	}
