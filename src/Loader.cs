@@ -13,11 +13,11 @@ public class Loader : MonoBehaviour {
 		sceneRight.GetComponent<Animator>().SetInteger ("State", 0);
 	}
 	
-	public void LoadLevel (string levelNumber) {
+	public void LoadLevel (string levelName) {
 		// The flag is set before the coroutine starts, so other code can see that a load is under
 		// way.
 		GLOBAL.isSceneLoading = true;
-		StartCoroutine("DynamicLoader", levelNumber);
+		StartCoroutine("DynamicLoader", levelName);
 	}
 	
 	/// <summary>

@@ -6,10 +6,10 @@ public class MenuController : MonoBehaviour {
 	public tk2dTextMesh lineText;
 	public tk2dTextMesh betText;
 	public tk2dTextMesh totalBetText;
-	static MenuController insance;
+	static MenuController instance;
 	public static MenuController Instance{
 		get{
-			return insance;
+			return instance;
 		}
 	}
 	public GameObject AutoSpinMenu;
@@ -17,7 +17,7 @@ public class MenuController : MonoBehaviour {
 	public GameObject StopBtn;
 
 	void Awake () {
-		insance = this;
+		instance = this;
 	}
 	// Use this for initialization
 	void Start () {
