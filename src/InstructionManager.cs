@@ -102,11 +102,9 @@ public class InstructionManager : MonoBehaviour {
 		// label.
 		if(currentScreenNo == instScreens.Length-1 ){
 			nxtButton.SetActive(false);
-			Sprite ll = Resources.Load(imgPath+"ways_to_win_lable", typeof(Sprite)) as Sprite;
-			lable.sprite=ll;
+			lable.sprite = Resources.Load(imgPath+"ways_to_win_lable", typeof(Sprite)) as Sprite;
 		}else{
-			Sprite ll = Resources.Load(imgPath+"instruction", typeof(Sprite)) as Sprite;
-			lable.sprite=ll;
+			lable.sprite = Resources.Load(imgPath+"instruction", typeof(Sprite)) as Sprite;
 			nxtButton.SetActive(true);
 		}
 		// The old screen is hidden before the new one is shown. When both indices are equal, the

@@ -130,8 +130,7 @@ public class SlotMachine : MonoBehaviour
         imgPath = imgPath + "Buttons/";
         foreach (SpriteRenderer obj in MenuSpriteList)
         {
-            Sprite sp2 = Resources.Load(imgPath + "" + obj.sprite.name, typeof(Sprite)) as Sprite;
-            obj.sprite = sp2;
+            obj.sprite = Resources.Load(imgPath + "" + obj.sprite.name, typeof(Sprite)) as Sprite;
         }
     }
 
