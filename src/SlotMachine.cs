@@ -593,6 +593,8 @@ public class SlotMachine : MonoBehaviour
     void DisplayCredit()
     {
         isPopupDisplayed = false;
+        // The win goes onto the credit at once; with a win the labels then count up to it.
+        GLOBAL.totalCredit += (long)GLOBAL.CurrentWin;
         if (GLOBAL.CurrentWin > 0)
         {
             DoubleUpBtn.SetActive(true);
@@ -603,13 +605,10 @@ public class SlotMachine : MonoBehaviour
                 DisplayPopUp();
             }
             scoreToDisplay = 0;
-            GLOBAL.totalCredit += (long)GLOBAL.CurrentWin;
             StartCoroutine(IncreaseCredit());            
         }
         else
         {
-            // This branch adds nothing, because the win here is 0. It only refreshes the labels.
-            GLOBAL.totalCredit += (long)GLOBAL.CurrentWin;
             txtTotalWin.text = "" + GLOBAL.CurrentWin;
             txttotalCredits.text = "" + GLOBAL.totalCredit;            
         }
